@@ -1,0 +1,157 @@
+using System;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using System.IO;
+using HologramPro.Models;
+using HologramPro.ViewModels;
+using Newtonsoft.Json;
+using System.Reflection;
+
+namespace HologramPro.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class VideoMainPage : ContentPage
+    {
+        public VideoMainPage()
+        {
+            InitializeComponent();
+            // The view model is bound before the data load starts, so the Groups and
+            // NavigatetoListCommand bindings resolve at once.
+            BindingContext = viewModel = new VideoMainViewModel();
+            getviddata();
+        }
+
+        private VideoMainViewModel viewModel;
+
+        private void btnback_Clicked_1(object sender, EventArgs e)
+        {
+            // Going home is handled by the platform service, not by this page's navigation stack.
+            DependencyService.Get<HPIVideoService>().Homepage();
+        }
+
+        /// <summary>
+        /// Reads the bundled catalogue and deserializes it into one Videosmodel that holds a list
+        /// per category.
+        /// </summary>
+        public Videosmodel savevidjson()
+        {
+            string fileName = "videojson.json";
+
+            Videosmodel vids = new Videosmodel();
+            var assembly = typeof(VideoMainPage).GetTypeInfo().Assembly;
+            
+            // The resource name is the assembly name, a dot and the file name. The JSON must be
+            // embedded under exactly that name, or the stream lookup fails.
+            using (var stream = new StreamReader(assembly.GetManifestResourceStream(assembly.GetName().Name + "." + fileName)))
+            {
+                vids = JsonConvert.DeserializeObject<Videosmodel>(stream.ReadToEnd());
+            }
+            return vids;
+        }
+
+        private async void getviddata()
+        {
+            IsBusy = true;
+            try
+            {
+
+                Videosmodel newdata;
+
+                VideoitemDatabase _db = new VideoitemDatabase();
+
+                // Whether the "health" category is empty decides whether this is a first start.
+                // Only then is the bundled catalogue imported, so a database that already holds
+                // health videos never gets reloaded from JSON.
+                var dbdata = _db.GetItemsAsync("health").Result;
+
+                if (dbdata.Count == 0)
+                {
+                    newdata = savevidjson();
+
+                    // Each category list is written in turn. If any list is null, the exception
+                    // stops the remaining imports, but the finally block still runs.
+                    foreach (VideoDetails video in newdata.all)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.comedy)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.cooking)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.sports)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.magicshows)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.motogp)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.nature)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.animals)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+
+                    foreach (VideoDetails video in newdata.underWater)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.touristic)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.beauty)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.fitness)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.health)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+
+                    foreach (VideoDetails video in newdata.nutrition)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    foreach (VideoDetails video in newdata.lifestyle)
+                    {
+                        _db.SaveItemAsync(video);
+                    }
+                    
+
+                }
+
+
+            }
+
+            catch (Exception)
+            {
+
+            }
+            finally
+            {
+                // This sits in finally so IsBusy is cleared whether the import succeeds, is
+                // skipped or throws.
+                IsBusy = false;
+            }
+        }
+
+
+    }
+}

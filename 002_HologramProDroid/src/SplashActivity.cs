@@ -1,0 +1,212 @@
+using Android.App;
+using Android.Content;
+using Android.Gms.Common;
+using Android.OS;
+using Firebase;
+using Firebase.Messaging;
+using System.IO;
+using System.Reflection;
+using Android.Net;
+using Newtonsoft.Json;
+using System;
+using HologramPro.Models;
+using HologramPro.Views;
+using System.Text;
+using Firebase.Iid;
+
+namespace HologramPro.Droid
+{
+    /// <summary>
+    /// NoHistory drops the splash from the back stack, so Back from the main screen does not return
+    /// here.
+    /// </summary>
+    [Activity(MainLauncher = true, NoHistory = true, Theme = "@style/Theme.Splash")]
+    public class SplashActivity : Activity
+    {
+        /// <summary>
+        /// Channel id that push notifications must use to show on API 26 and above; must match the
+        /// id passed to CreateNotificationChannel.
+        /// </summary>
+        internal static readonly string CHANNEL_ID = "my_notification_channel";
+        internal static readonly int NOTIFICATION_ID = 100;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            IsPlayServicesAvailable();
+            CreateNotificationChannel();
+            getviddata();
+
+            Intent intent = new Intent(this, typeof(MainActivity));
+            StartActivity(intent);
+
+            // The deeplink extra is opened after the main screen starts, so the chooser appears
+            // above it.
+            if (Intent.Extras != null)
+            {
+                foreach (var key in Intent.Extras.KeySet())
+                {
+                    if (key == "deeplink")
+                    {
+                        // GetString returns null when the value is not a string, and ToString on
+                        // null then throws here.
+                        OpenBrowser(Intent.Extras.GetString("deeplink").ToString());
+                    }
+                    var value = Intent.Extras.GetString(key);
+                }
+            }
+        }
+        public Videosmodel savevidjson()
+        {
+            string jsonFileName = "videojson.json";
+            Videosmodel videosdata = new Videosmodel();
+            var assembly = typeof(VideoMainPage).GetTypeInfo().Assembly;
+            // The resource name is the assembly name plus the file name, so the JSON must be an
+            // embedded resource at the project root of the assembly containing VideoMainPage; a
+            // null stream throws in the StreamReader.
+            Stream stream = assembly.GetManifestResourceStream(assembly.GetName().Name + "." + jsonFileName);
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                string jsonStr = reader.ReadToEnd();
+                videosdata = JsonConvert.DeserializeObject<Videosmodel>(jsonStr);
+            }
+            return videosdata;
+        }
+        /// <summary>
+        /// async void with no awaits runs to completion inside OnCreate; any exception, including a
+        /// missing resource or a failed query, is swallowed and seeding is skipped.
+        /// </summary>
+        async void getviddata()
+        {
+            try
+            {
+                var videodb = new VideoitemDatabase();
+                var getvideolist = videodb.GetItemsAsync("health");
+
+                // Blocks on the task's Result, so this first-run check runs synchronously on the
+                // UI thread. The bundled catalogue is loaded only when the "health" category is
+                // empty, so seeding happens once unless that category is cleared.
+                if (getvideolist.Result.Count <= 0)
+                {
+                    var videodata = savevidjson();
+                    foreach (var item in videodata.all)
+                    {
+                        // Save tasks are started and not awaited, so inserts may still be running
+                        // after the main screen opens.
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.comedy)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.cooking)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.sports)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.magicshows)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.motogp)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.nature)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.animals)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.underWater)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.touristic)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.beauty)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.fitness)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.health)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.nutrition)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                    foreach (var item in videodata.lifestyle)
+                    {
+                        var res = videodb.SaveItemAsync(item);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+        public bool IsPlayServicesAvailable()
+        {
+            var resultCode = GoogleApiAvailability.Instance.IsGooglePlayServicesAvailable(this);
+            // A non-success code that the user can resolve leaves the activity running; only
+            // unresolvable errors finish it. The result is ignored in OnCreate.
+            if (resultCode != ConnectionResult.Success)
+            {
+                if (!GoogleApiAvailability.Instance.IsUserResolvableError(resultCode))
+                    Finish();
+
+                return false;
+            }
+
+            return true;
+        }
+
+        void CreateNotificationChannel()
+        {
+            // Notification channels exist only from API 26; earlier versions post without one.
+            if ((int)Build.VERSION.SdkInt < 26)
+            {
+                return;
+            }
+
+            var channel = new NotificationChannel(CHANNEL_ID,
+                                                  "FCM Notifications",
+                                                  NotificationImportance.Default)
+            {
+                Description = "Firebase Cloud Messages appear in this channel"
+            };
+
+            var notificationManager = (NotificationManager)GetSystemService(Android.Content.Context.NotificationService);
+            notificationManager.CreateNotificationChannel(channel);
+        }
+        public void OpenBrowser(String uri)
+        {
+            try
+            {
+                String uris = uri;
+                Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uris));
+                // The chooser lets the user pick a browser; a malformed or unhandled URI throws,
+                // and the exception is ignored.
+                StartActivity(Intent.CreateChooser(intent, "Browse with"));
+
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+    }
+}
