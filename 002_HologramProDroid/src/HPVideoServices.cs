@@ -2,6 +2,8 @@ using System;
 using Android.App;
 using Com.Unity3d.Ads;
 
+[assembly: Xamarin.Forms.Dependency(typeof(HologramPro.Droid.HPVideoServices))]
+
 
 namespace HologramPro.Droid
 {
