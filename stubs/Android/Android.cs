@@ -332,6 +332,7 @@ namespace Android.App
 
         public Intent Intent { get; private set; }
         public Window Window { get; } = new Window();
+        public bool IsFinishing { get; private set; }
 
         /// <summary>
         /// Creates the activity on top of the back stack and hands it its intent, as the OS does.
@@ -375,6 +376,7 @@ namespace Android.App
         /// </summary>
         public void Finish()
         {
+            IsFinishing = true;
             int index = backStack.IndexOf(this);
             if (index < 0)
                 return;

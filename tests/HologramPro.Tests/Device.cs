@@ -56,14 +56,13 @@ namespace HologramPro.Tests
         }
 
         /// <summary>
-        /// Leaves whatever was open, starts the app and opens the launcher (with the given intent's
-        /// extras, as a notification does), then waits for the bundled catalogue to be in the
-        /// database.
+        /// Leaves whatever was open, starts the app and opens the launcher (or the given intent, as
+        /// a notification does), then waits for the bundled catalogue to be in the database.
         /// </summary>
-        public static void Launch(Intent launcher = null, bool waitForCatalogue = true)
+        public static void Launch(Intent launcher = null, bool waitForCatalogue = true, bool offline = false)
         {
             Screen?.FinishAffinity();
-            Offline = false;
+            Offline = offline;
             lock (screen) printed.GetStringBuilder().Clear();
             App = new HPAppComponent(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             App.OnCreate();

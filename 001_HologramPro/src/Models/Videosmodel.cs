@@ -99,9 +99,8 @@ namespace HologramPro.Models
 
         public VideoitemDatabase()
         {
-            // Not awaited, so a query issued right after construction can run before the table
-            // exists.
-            InitializeAsync().SafeFireAndForget(false);
+            // Waited for, so the table exists before a query issued right after construction.
+            InitializeAsync().Wait();
 
 
         }
