@@ -74,8 +74,10 @@ namespace HologramPro.Tests
                 WaitFor(() => new VideoitemDatabase().getitemcount().Result >= CatalogueSize);
         }
 
-        public static int CatalogueSize =>
-            typeof(Videosmodel).GetProperties().Sum(p => ((List<VideoDetails>)p.GetValue(new SplashActivity().savevidjson())).Count);
+        static readonly int CatalogueSize = CountVideos(new SplashActivity().savevidjson());
+
+        static int CountVideos(Videosmodel catalogue) =>
+            typeof(Videosmodel).GetProperties().Sum(p => ((List<VideoDetails>)p.GetValue(catalogue)).Count);
 
         public static void WaitFor(Func<bool> condition)
         {
