@@ -51,6 +51,12 @@ namespace HologramPro.Tests
             return Device.Screen.Page<VideoListPage>().FindByName<CollectionView>("listimgs");
         }
 
+        static void PressHeart(CollectionView list, VideoDetails video)
+        {
+            var heart = Device.Descendants(Device.Cell(list, video)).OfType<ImageButton>().Single();
+            heart.Command.Execute(heart.CommandParameter);
+        }
+
         static VideoDetails[] Videos(CollectionView list) => ((VideoListViewModel)list.BindingContext).Items.ToArray();
 
         [Fact]
@@ -131,8 +137,7 @@ namespace HologramPro.Tests
             Assert.Equal(new[] { 201, 202 }, Videos(Device.Screen.Page<VideoListPage>().FindByName<CollectionView>("listimgs")).Select(v => v.ID));
 
             Device.Screen.OnBackPressed();
-            var home = ((IButtonController)Device.Screen.Page<VideoMainPage>().FindByName<ImageButton>("btnback"));
-            home.SendClicked();
+            ((IButtonController)Device.Screen.Page<VideoMainPage>().FindByName<ImageButton>("btnback")).SendClicked();
             Assert.IsType<HomeActivity>(Device.Screen);
             Categories();
             Device.Screen.OnBackPressed();
@@ -146,14 +151,12 @@ namespace HologramPro.Tests
             var first = Videos(list)[0];
             Assert.Equal(new[] { "unfav.png", "unfav.png" }, Videos(list).Select(v => v.isfavicon));
 
-            var heart = Device.Descendants(Device.Cell(list, first)).OfType<ImageButton>().Single();
-            heart.Command.Execute(heart.CommandParameter);
+            PressHeart(list, first);
             Device.WaitFor(() => Videos(list)[0].isfavicon == "fav.png");
             Assert.True(new VideoitemDatabase().GetItemAsync(first.ID).Result.isfav);
             Assert.NotSame(first, Videos(list)[0]);
 
-            heart = Device.Descendants(Device.Cell(list, Videos(list)[0])).OfType<ImageButton>().Single();
-            heart.Command.Execute(heart.CommandParameter);
+            PressHeart(list, Videos(list)[0]);
             Device.WaitFor(() => Videos(list)[0].isfavicon == "unfav.png");
             Assert.False(new VideoitemDatabase().GetItemAsync(first.ID).Result.isfav);
         }
