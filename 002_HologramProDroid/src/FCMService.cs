@@ -45,10 +45,10 @@ namespace HologramPro.Droid
         {
             Log.Debug(TAG, "From: " + message.From);
             RemoteMessage.Notification notification = message.GetNotification();
-            String deeplink = message.Data["deeplink"].ToString();
+            String deeplink = message.Data.TryGetValue("deeplink", out var link) ? link : "";
             HPPrefrence.SaveHPvideoLink("fbdeeplink", deeplink);
-            Log.Debug(TAG, "Notification Message Body: " + message.GetNotification().Body);
-            SendNotification(message.GetNotification().Body,message.Data);
+            Log.Debug(TAG, "Notification Message Body: " + notification?.Body);
+            SendNotification(notification?.Body,message.Data);
         }
 
         private void SendNotification(string messageBody, System.Collections.Generic.IDictionary<string, string> data)

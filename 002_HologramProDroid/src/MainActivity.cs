@@ -111,7 +111,7 @@ namespace HologramPro.Droid
             string vplLink = "";
             string vpladjusid = getvpladdid();
             var vpllang = Java.Util.Locale.Default.Language.ToString();
-             vplLink += "http://content-host.example/?packageName="+ vplpackagename + "&lang=" + vpllang;
+             vplLink += "https://content-host.example/?packageName="+ vplpackagename + "&lang=" + vpllang;
              vplLink += "&deviceId=" + Settings.Secure.GetString(ContentResolver, Settings.Secure.AndroidId);
              vplLink += "&isPremium=false&referringLink=" + HPPrefrence.GetHPvideoLink("referringLink") + "&gpsAdid=" + vplAdid + "&adjustId=" + vpladjusid;
              vplLink += "&fScheme=hologrampro%3A%2F%2Fvideo%3F";
@@ -177,7 +177,7 @@ namespace HologramPro.Droid
                 int i = 0;
                 while (ADJUSID == null || ADJUSID == "")
                 {
-                    Task.Delay(1000);
+                    Task.Delay(1000).Wait();
                     ADJUSID = Adjust.Adid;
                     if (i == 5)
                     {

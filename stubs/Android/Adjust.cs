@@ -1,5 +1,6 @@
-// Stand-in for the Adjust SDK: attribution is not tracked and nothing is sent, so the Adjust id
-// stays empty; with a verbose log level it logs its calls to logcat, and it reads the Google
+// Stand-in for the Adjust SDK: attribution is not tracked and nothing is sent; the Adjust id is
+// empty until half a second after the SDK starts, when this install's id comes back as from a
+// first session; with a verbose log level it logs its calls to logcat, and it reads the Google
 // advertising id in the background for its listener.
 using System;
 using Android.Content;
@@ -93,8 +94,9 @@ namespace Com.Adjust.Sdk
     public static class Adjust
     {
         static bool verbose;
+        static volatile string adid = "";
 
-        public static string Adid => "";
+        public static string Adid => adid;
 
         static void Verbose(string message)
         {
@@ -106,6 +108,8 @@ namespace Com.Adjust.Sdk
         {
             verbose = config.LogLevel == LogLevel.Verbose;
             Verbose("Started in the " + config.Environment + " environment");
+            adid = "";
+            System.Threading.Tasks.Task.Delay(500).ContinueWith(_ => adid = Guid.NewGuid().ToString("N"));
         }
 
         public static void AddSessionCallbackParameter(string key, string value) => Verbose("Session callback parameter " + key);

@@ -1,6 +1,6 @@
 // Stand-in for Firebase Cloud Messaging and Firebase instance id: the messaging service that the
-// app extends, the messages handed to it, and this install's token. Nothing is sent or received
-// over a network.
+// app extends, the messages handed to it (data-only where no body is given), and this install's
+// token. Nothing is sent or received over a network.
 using System;
 using System.Collections.Generic;
 
@@ -35,7 +35,7 @@ namespace Firebase.Messaging
         {
             From = from;
             Data = data;
-            notification = new Notification { Body = body };
+            notification = body == null ? null : new Notification { Body = body };
         }
 
         public string From { get; }

@@ -3,6 +3,7 @@ using System.Net;
 using Android.App;
 using Android.Content;
 using Android.Webkit;
+using Com.Adjust.Sdk;
 using Firebase.Iid;
 using Firebase.Messaging;
 using HologramPro.Droid;
@@ -52,12 +53,15 @@ namespace HologramPro.Tests
         {
             var link = Uri.Parse("hologrampro://video?from=mail");
             Device.Launch();
+            Assert.NotEqual("", Adjust.Adid);
+            Assert.Equal(Adjust.Adid, Uri.Parse(HPPrefrence.GetHPvideoLink("Content")).GetQueryParameter("adjustId"));
             Device.App.StartActivity(new Intent(Intent.ActionView, link));
 
             Assert.Equal(WebUtility.UrlEncode(link.ToString()), HPPrefrence.GetHPvideoLink("referringLink"));
             string content = HPPrefrence.GetHPvideoLink("Content");
             Assert.Equal(content, MainWebView.Url);
             var query = Uri.Parse(content);
+            Assert.Equal("https", query.Scheme);
             Assert.Equal("com.hologrampro.droid", query.GetQueryParameter("packageName"));
             Assert.Equal(Android.Provider.Settings.Secure.GetString(null, Android.Provider.Settings.Secure.AndroidId), query.GetQueryParameter("deviceId"));
             Assert.Equal("false", query.GetQueryParameter("isPremium"));
@@ -147,6 +151,10 @@ namespace HologramPro.Tests
             notifications.GetActiveNotifications().Single().ContentIntent.Send();
             Assert.Contains("[System] Browse with: https://promo.example/holo", Device.Printed);
             Assert.IsType<MainActivity>(Device.Screen);
+
+            service.OnMessageReceived(new RemoteMessage("sender", new System.Collections.Generic.Dictionary<string, string> { { "campaign", "spring" } }, null));
+            Assert.Equal("https://promo.example/holo", HPPrefrence.GetHPvideoLink("fbdeeplink"));
+            Assert.Contains("[Notification] FCM Message: ", Device.Printed.Split("Browse with").Last());
         }
 
         [Fact]
