@@ -74,8 +74,8 @@ namespace HologramPro.Droid
             return videosdata;
         }
         /// <summary>
-        /// async void with no awaits runs to completion inside OnCreate; any exception, including a
-        /// missing resource or a failed query, is swallowed and seeding is skipped.
+        /// async void that runs inside OnCreate until it awaits the saves; any exception, including
+        /// a missing resource, a failed query or a failed save, is logged.
         /// </summary>
         async void getviddata()
         {
@@ -90,73 +90,75 @@ namespace HologramPro.Droid
                 if (getvideolist.Result.Count <= 0)
                 {
                     var videodata = savevidjson();
+                    var saves = new System.Collections.Generic.List<System.Threading.Tasks.Task<int>>();
                     foreach (var item in videodata.all)
                     {
-                        // Save tasks are started and not awaited, so inserts may still be running
-                        // after the main screen opens.
-                        var res = videodb.SaveItemAsync(item);
+                        // Save tasks are started and awaited together at the end, so inserts may
+                        // still be running after the main screen opens.
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.comedy)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.cooking)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.sports)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.magicshows)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.motogp)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.nature)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.animals)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.underWater)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.touristic)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.beauty)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.fitness)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.health)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.nutrition)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
                     foreach (var item in videodata.lifestyle)
                     {
-                        var res = videodb.SaveItemAsync(item);
+                        saves.Add(videodb.SaveItemAsync(item));
                     }
+                    await System.Threading.Tasks.Task.WhenAll(saves);
                 }
             }
             catch (Exception ex)
             {
-
+                Android.Util.Log.Error("SplashActivity", ex.ToString());
             }
         }
         public bool IsPlayServicesAvailable()

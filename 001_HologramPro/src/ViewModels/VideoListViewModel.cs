@@ -178,7 +178,7 @@ namespace HologramPro.ViewModels
             }
             catch (Exception ex)
             {
-
+                DependencyService.Get<HPIVideoService>().Showtost(ex.Message);
             }
             finally
             {

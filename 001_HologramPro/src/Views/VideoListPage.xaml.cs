@@ -19,14 +19,15 @@ namespace HologramPro.Views
             BindingContext = viewModel;
         }
 
-        private void imgfav_Clicked(object sender, EventArgs e)
+        private async void imgfav_Clicked(object sender, EventArgs e)
         {
             // The heart button inherits the card's binding context, so this cast expects a
             // VideoDetails item and throws if the button is bound to anything else.
             var selected = (VideoDetails)((BindableObject)sender).BindingContext;
-            selected.isfav = true;
+            selected.isfav = !selected.isfav;
             VideoitemDatabase database = new VideoitemDatabase();
-            database.UpdateItemAsync(selected);
+            await database.UpdateItemAsync(selected);
+            viewModel.LoadItemsCommand.Execute(null);
         }
 
         protected override void OnAppearing()

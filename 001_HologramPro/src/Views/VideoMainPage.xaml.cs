@@ -7,6 +7,8 @@ using HologramPro.Models;
 using HologramPro.ViewModels;
 using Newtonsoft.Json;
 using System.Reflection;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace HologramPro.Views
 {
@@ -69,80 +71,82 @@ namespace HologramPro.Views
                 {
                     newdata = savevidjson();
 
-                    // Each category list is written in turn. If any list is null, the exception
-                    // stops the remaining imports, but the finally block still runs.
+                    // Each category list is written in turn, and the saves are awaited together. If
+                    // any list is null, the exception stops the remaining imports and is shown, as a
+                    // failed save is, but the finally block still runs.
+                    var saves = new List<Task<int>>();
                     foreach (VideoDetails video in newdata.all)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.comedy)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.cooking)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.sports)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.magicshows)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.motogp)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.nature)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.animals)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
 
                     foreach (VideoDetails video in newdata.underWater)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.touristic)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.beauty)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.fitness)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.health)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
 
                     foreach (VideoDetails video in newdata.nutrition)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
                     foreach (VideoDetails video in newdata.lifestyle)
                     {
-                        _db.SaveItemAsync(video);
+                        saves.Add(_db.SaveItemAsync(video));
                     }
-                    
+                    await Task.WhenAll(saves);
 
                 }
 
 
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                DependencyService.Get<HPIVideoService>().Showtost(ex.Message);
             }
             finally
             {
