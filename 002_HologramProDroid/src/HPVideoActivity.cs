@@ -107,7 +107,7 @@ namespace HologramPro.Droid
                 UnityBanners.Destroy();
                 UnityBanners.BannerListener = new UnityBannerListener(this);
                 UnityBanners.SetBannerPosition(BannerPosition.BottomCenter);
-                (FindViewById<FrameLayout>(Resource.Id.llFrame)).RemoveAllViews();
+                FindViewById<FrameLayout>(Resource.Id.llFrame).RemoveAllViews();
                 UnityBanners.LoadBanner(this, _placementId);
             }
 
@@ -161,7 +161,7 @@ namespace HologramPro.Droid
                 {
                     if (_activity.showads)
                     {
-                        if ((_activity.FindViewById<FrameLayout>(Resource.Id.llFrame)).ChildCount > 0)
+                        if (_activity.FindViewById<FrameLayout>(Resource.Id.llFrame).ChildCount > 0)
                         {
                             _activity.FindViewById<FrameLayout>(Resource.Id.llFrame).RemoveAllViews();
                         }

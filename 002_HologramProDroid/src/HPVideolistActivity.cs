@@ -41,7 +41,7 @@ namespace HologramPro.Droid
             title.Text = t;
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             toolbar.NavigationClick += Toolbar_NavigationClick;
-            (toolbar).Visibility = ViewStates.Gone;
+            toolbar.Visibility = ViewStates.Gone;
 
 
 
@@ -61,7 +61,7 @@ namespace HologramPro.Droid
             UnityBanners.Destroy();
             UnityBanners.BannerListener = new UnityBannerListener(this);
             UnityBanners.SetBannerPosition(BannerPosition.BottomCenter);
-            (FindViewById<FrameLayout>(Resource.Id.usFrame)).RemoveAllViews();
+            FindViewById<FrameLayout>(Resource.Id.usFrame).RemoveAllViews();
             UnityBanners.LoadBanner(this, "Banner_Android");
         }
 
@@ -127,7 +127,7 @@ namespace HologramPro.Droid
             {
                 try
                 {
-                    if ((_activity.FindViewById<FrameLayout>(Resource.Id.usFrame)).ChildCount > 0)
+                    if (_activity.FindViewById<FrameLayout>(Resource.Id.usFrame).ChildCount > 0)
                     {
                         _activity.FindViewById<FrameLayout>(Resource.Id.usFrame).RemoveAllViews();
                     }

@@ -42,7 +42,7 @@ namespace HologramPro.Droid
             toolbar.NavigationClick += Toolbar_NavigationClick;
             toolbar.Visibility = ViewStates.Gone;
 
-            AndroidX.Fragment.App.Fragment fragment = (new ViewPage(videoLink)).CreateSupportFragment(this);
+            AndroidX.Fragment.App.Fragment fragment = new ViewPage(videoLink).CreateSupportFragment(this);
             AndroidX.Fragment.App.FragmentTransaction ft = SupportFragmentManager.BeginTransaction();
             ft.Replace(Resource.Id.flMain, fragment, "main");
             ft.AddToBackStack(null);

@@ -173,9 +173,8 @@ namespace HologramPro.Droid
                     }
                     
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String message = e.Message;
                 }
             }
 

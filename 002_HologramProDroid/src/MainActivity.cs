@@ -50,12 +50,10 @@ namespace HologramPro.Droid
             Xamarin.Forms.Forms.Init(this, savedInstanceState);
             CrossCurrentActivity.Current.Init(this, savedInstanceState);
             instance = this;
-            Intent intent = this.Intent;
-            var schemeUri = intent.Data;
+            var schemeUri = Intent.Data;
             Adjust.AppWillOpenUrl(schemeUri, this);
             Adjust.GetGoogleAdId(this, this);
-            PackageNameDroid vplpackage = new PackageNameDroid();
-            vplpackagename = vplpackage.PackageName;
+            vplpackagename = new PackageNameDroid().PackageName;
 
             try
             {
@@ -110,7 +108,7 @@ namespace HologramPro.Droid
             vplAdid = HPPrefrence.GetHPvideoLink("GPSADDID");
             string vplLink = "";
             string vpladjusid = getvpladdid();
-            var vpllang = Java.Util.Locale.Default.Language.ToString();
+            var vpllang = Java.Util.Locale.Default.Language;
              vplLink += "https://content-host.example/?packageName="+ vplpackagename + "&lang=" + vpllang;
              vplLink += "&deviceId=" + Settings.Secure.GetString(ContentResolver, Settings.Secure.AndroidId);
              vplLink += "&isPremium=false&referringLink=" + HPPrefrence.GetHPvideoLink("referringLink") + "&gpsAdid=" + vplAdid + "&adjustId=" + vpladjusid;
@@ -143,9 +141,9 @@ namespace HologramPro.Droid
                 {
                     var adInfo = Google.Ads.Identifier.AdvertisingIdClient.GetAdvertisingIdInfo(mamainactivity);
                     var adId = adInfo.Id;
-                    mamainactivity.vplAdid = adId.ToString();
-                    HPPrefrence.SaveHPvideoLink("GPSADDID", adId.ToString());
-                    return adId.ToString();
+                    mamainactivity.vplAdid = adId;
+                    HPPrefrence.SaveHPvideoLink("GPSADDID", adId);
+                    return adId;
                 }
                 catch
                 {
@@ -172,8 +170,7 @@ namespace HologramPro.Droid
         {
             try
             {
-                string ADJUSID = "";
-                ADJUSID = Adjust.Adid;
+                string ADJUSID = Adjust.Adid;
                 int i = 0;
                 while (ADJUSID == null || ADJUSID == "")
                 {
@@ -287,8 +284,6 @@ namespace HologramPro.Droid
 
         public void toast()
         {
-            NetworkAccess accessType = Xamarin.Essentials.Connectivity.NetworkAccess;
-
             Android.App.AlertDialog.Builder alert = new Android.App.AlertDialog.Builder(this);
             Android.App.AlertDialog dialog = alert.Create();
             dialog.SetMessage("Internet not available, Cross check your internet connectivity and try again");

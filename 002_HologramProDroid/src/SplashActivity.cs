@@ -53,14 +53,13 @@ namespace HologramPro.Droid
                         // null then throws here.
                         OpenBrowser(Intent.Extras.GetString("deeplink").ToString());
                     }
-                    var value = Intent.Extras.GetString(key);
                 }
             }
         }
         public Videosmodel savevidjson()
         {
             string jsonFileName = "videojson.json";
-            Videosmodel videosdata = new Videosmodel();
+            Videosmodel videosdata;
             var assembly = typeof(VideoMainPage).GetTypeInfo().Assembly;
             // The resource name is the assembly name plus the file name, so the JSON must be an
             // embedded resource at the project root of the assembly containing VideoMainPage; a
@@ -180,7 +179,7 @@ namespace HologramPro.Droid
         void CreateNotificationChannel()
         {
             // Notification channels exist only from API 26; earlier versions post without one.
-            if ((int)Build.VERSION.SdkInt < 26)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O)
             {
                 return;
             }
@@ -199,8 +198,7 @@ namespace HologramPro.Droid
         {
             try
             {
-                String uris = uri;
-                Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uris));
+                Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri));
                 // The chooser lets the user pick a browser; a malformed or unhandled URI throws,
                 // and the exception is ignored.
                 StartActivity(Intent.CreateChooser(intent, "Browse with"));

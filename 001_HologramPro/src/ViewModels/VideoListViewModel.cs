@@ -158,8 +158,7 @@ namespace HologramPro.ViewModels
                 VideoitemDatabase videoitemDatabase = new VideoitemDatabase();
                 // Result blocks the calling thread until the query ends, so on the UI thread this
                 // load is synchronous.
-                var tasks = videoitemDatabase.GetItemsAsync(category);
-                foreach (var item in tasks.Result)
+                foreach (var item in videoitemDatabase.GetItemsAsync(category).Result)
                 {
                     if (item.isfav)
                     {

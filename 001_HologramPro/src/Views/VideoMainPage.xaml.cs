@@ -40,7 +40,7 @@ namespace HologramPro.Views
         {
             string fileName = "videojson.json";
 
-            Videosmodel vids = new Videosmodel();
+            Videosmodel vids;
             var assembly = typeof(VideoMainPage).GetTypeInfo().Assembly;
             
             // The resource name is the assembly name, a dot and the file name. The JSON must be
