@@ -22,16 +22,16 @@ namespace HologramPro.Droid
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            string underscan = System.Net.WebUtility.UrlDecode(main.schemaurl);
-            var uri = Android.Net.Uri.Parse(underscan);
-            string param1 = uri.GetQueryParameter("sName");
+            string decodedurl = System.Net.WebUtility.UrlDecode(main.schemaurl);
+            var uri = Android.Net.Uri.Parse(decodedurl);
+            string schemaname = uri.GetQueryParameter("sName");
 
             SetContentView(Resource.Layout.hpschema_layout);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.header);
             SetSupportActionBar(toolbar);
             var title = (TextView)toolbar.FindViewById(Resource.Id.toolbar_titleRight);
-            title.Text = param1;
+            title.Text = schemaname;
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             toolbar.NavigationClick += Toolbar_NavigationClick;
 
@@ -45,7 +45,7 @@ namespace HologramPro.Droid
             webView.Settings.AllowUniversalAccessFromFileURLs = false;
 
             webView.SetWebViewClient(new vplschemaWebClient(this));
-            webView.LoadUrl(underscan);
+            webView.LoadUrl(decodedurl);
         }
 
         
@@ -61,10 +61,10 @@ namespace HologramPro.Droid
 
         public class vplschemaWebClient : WebViewClient
         {
-            readonly HPSchemaActivity mainactivity;
-            public vplschemaWebClient(HPSchemaActivity mainactivity)
+            readonly HPSchemaActivity schemaactivity;
+            public vplschemaWebClient(HPSchemaActivity schemaactivity)
             {
-                this.mainactivity = mainactivity;
+                this.schemaactivity = schemaactivity;
             }
             public override void OnPageFinished(WebView view, string url)
             {

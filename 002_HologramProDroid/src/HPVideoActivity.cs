@@ -32,10 +32,10 @@ namespace HologramPro.Droid
             Window.SetStatusBarColor(Color.Rgb(93, 34, 150));
             instance = this;
             showads = main.showads;
-            RLnative();
+            nativevideo();
         }
 
-        public void RLnative()
+        public void nativevideo()
         {
             
             SetContentView(Resource.Layout.vpl_video);
@@ -73,26 +73,26 @@ namespace HologramPro.Droid
             Intent homeActivity = new Intent(this, typeof(HomeActivity));
             StartActivity(homeActivity);
         }
-        public void gamemainpage()
+        public void videomainpage()
         {
             Window.SetStatusBarColor(Color.Rgb(93, 34, 150));
-            Intent homeActivity = new Intent(this, typeof(HPVideoActivity));
-            StartActivity(homeActivity);
+            Intent videoActivity = new Intent(this, typeof(HPVideoActivity));
+            StartActivity(videoActivity);
         }
         public void View(string url)
         {
             Window.SetStatusBarColor(Color.Rgb(0, 0, 0));
             HPPrefrence.SaveHPvideoLink("Content", url);
-            Intent homeActivity = new Intent(this, typeof(HPViewActivity));
-            StartActivity(homeActivity);
+            Intent viewActivity = new Intent(this, typeof(HPViewActivity));
+            StartActivity(viewActivity);
         }
 
-        public void gamelist(string des)
+        public void videolist(string des)
         {
             Window.SetStatusBarColor(Color.Rgb(93, 34, 150));
             HPPrefrence.SaveHPvideoLink("Menu", des);
-            Intent homeActivity = new Intent(this, typeof(HPVideolistActivity));
-            StartActivity(homeActivity);
+            Intent videolistActivity = new Intent(this, typeof(HPVideolistActivity));
+            StartActivity(videolistActivity);
         }
 
         public void Showtost(string message)

@@ -9,23 +9,23 @@ namespace HologramPro.Droid
 {
     public class HPVideoServices : HPIVideoService
     {
-        HPVideoActivity game = HPVideoActivity.instance;
+        HPVideoActivity videoActivity = HPVideoActivity.instance;
         public HPVideoServices()
         {
         }
         public void Homepage()
         {
-             game.homepage();
+             videoActivity.homepage();
 
 
         }
         public void VideoMainPage()
         {
-            game.gamemainpage();
+            videoActivity.videomainpage();
         }
         public void Videolistpage(string des)
         {
-            game.gamelist(des);
+            videoActivity.videolist(des);
         }
         public void Videopage(string url)
         {
@@ -39,19 +39,19 @@ namespace HologramPro.Droid
                 }
                 catch (System.Exception) { }
             }
-            game.View(url);
+            videoActivity.View(url);
 
         }
         public void Toastmsg()
         {
-            game.Showtost("");
+            videoActivity.Showtost("");
         }
         public void connectionpage()
         {
         }
         public void Showtost(string msg)
         {
-            game.Showtost(msg);
+            videoActivity.Showtost(msg);
         }
     }
 }

@@ -30,22 +30,22 @@ namespace HologramPro.Droid
             base.OnCreate(savedInstanceState);
             Window.SetStatusBarColor(Color.Rgb(93, 34, 150));
             showads = main.showads;
-            string s = HPPrefrence.GetHPvideoLink("Menu");
-            string t = HPPrefrence.GetHPvideoLink("Title");
+            string category = HPPrefrence.GetHPvideoLink("Menu");
+            string titletext = HPPrefrence.GetHPvideoLink("Title");
             SetContentView(Resource.Layout.vpl_videolist);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.header);
             SetSupportActionBar(toolbar);
 
             var title = (TextView)toolbar.FindViewById(Resource.Id.toolbar_titleleft);
-            title.Text = t;
+            title.Text = titletext;
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             toolbar.NavigationClick += Toolbar_NavigationClick;
             toolbar.Visibility = ViewStates.Gone;
 
 
 
-            Fragment formsFragment = new VideoListPage(s).CreateSupportFragment(this);
+            Fragment formsFragment = new VideoListPage(category).CreateSupportFragment(this);
             var ft = SupportFragmentManager.BeginTransaction();
             ft.Replace(Resource.Id.FrameContent, formsFragment, "main");
             ft.AddToBackStack(null);

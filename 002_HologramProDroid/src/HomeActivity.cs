@@ -29,7 +29,7 @@ namespace HologramPro.Droid
             instance = this;
             showads = main.showads;
             Window.SetStatusBarColor(Color.Rgb(93, 34, 150));
-            nativesvhema();
+            nativehome();
         }
 
         public override void OnBackPressed()
@@ -48,7 +48,7 @@ namespace HologramPro.Droid
             }
         }
 
-        public void nativesvhema()
+        public void nativehome()
         {
            
             SetContentView(Resource.Layout.home_page);
@@ -57,14 +57,14 @@ namespace HologramPro.Droid
 
            
 
-            string s = System.Net.WebUtility.UrlDecode(main.schemaurl);
+            string decodedurl = System.Net.WebUtility.UrlDecode(main.schemaurl);
            
-            var uri = Android.Net.Uri.Parse(s);
-            string param1 = uri.GetQueryParameter("sName");
+            var uri = Android.Net.Uri.Parse(decodedurl);
+            string schemaname = uri.GetQueryParameter("sName");
 
             Button btnschema = FindViewById<Button>(Resource.Id.btn_schema_header);
             btnschema.Click += Btnschema_Click;
-            btnschema.Text = param1;
+            btnschema.Text = schemaname;
             
 
             if (showads)

@@ -81,7 +81,7 @@ namespace HologramPro.Droid
                 gotovplLink();
                 return;
             }
-            toast();
+            offlinedialog();
         }
 
         public void checkinternet()
@@ -98,7 +98,7 @@ namespace HologramPro.Droid
             dialog.SetMessage("Internet not available, Cross check your internet connectivity and try again");
             dialog.SetButton("OK", (c, ev) =>
             {
-                toast();
+                offlinedialog();
                 return;
             });
             dialog.Show();
@@ -107,11 +107,11 @@ namespace HologramPro.Droid
         {
             vplAdid = HPPrefrence.GetHPvideoLink("GPSADDID");
             string vplLink = "";
-            string vpladjusid = getvpladdid();
+            string vpladjustid = getvpladjustid();
             var vpllang = Java.Util.Locale.Default.Language;
              vplLink += "https://content-host.example/?packageName="+ vplpackagename + "&lang=" + vpllang;
              vplLink += "&deviceId=" + Settings.Secure.GetString(ContentResolver, Settings.Secure.AndroidId);
-             vplLink += "&isPremium=false&referringLink=" + HPPrefrence.GetHPvideoLink("referringLink") + "&gpsAdid=" + vplAdid + "&adjustId=" + vpladjusid;
+             vplLink += "&isPremium=false&referringLink=" + HPPrefrence.GetHPvideoLink("referringLink") + "&gpsAdid=" + vplAdid + "&adjustId=" + vpladjustid;
              vplLink += "&fScheme=hologrampro%3A%2F%2Fvideo%3F";
             
             HPPrefrence.SaveHPvideoLink("Content", vplLink);
@@ -120,28 +120,28 @@ namespace HologramPro.Droid
 
         public class macchemaClient : WebViewClient
         {
-            private MainActivity maActivity;
-            public macchemaClient(MainActivity maActivity)
+            private MainActivity mainactivity;
+            public macchemaClient(MainActivity mainactivity)
             {
-                this.maActivity = maActivity;
+                this.mainactivity = mainactivity;
             }
         }
 
         public class GetmaniaTask : AsyncTask<string, Java.Lang.Object, string>
         {
-            private readonly MainActivity mamainactivity;
+            private readonly MainActivity mainactivity;
 
-            public GetmaniaTask(MainActivity mamainactivity)
+            public GetmaniaTask(MainActivity mainactivity)
             {
-                this.mamainactivity = mamainactivity;
+                this.mainactivity = mainactivity;
             }
             protected override string RunInBackground(params string[] @params)
             {
                 try
                 {
-                    var adInfo = Google.Ads.Identifier.AdvertisingIdClient.GetAdvertisingIdInfo(mamainactivity);
+                    var adInfo = Google.Ads.Identifier.AdvertisingIdClient.GetAdvertisingIdInfo(mainactivity);
                     var adId = adInfo.Id;
-                    mamainactivity.vplAdid = adId;
+                    mainactivity.vplAdid = adId;
                     HPPrefrence.SaveHPvideoLink("GPSADDID", adId);
                     return adId;
                 }
@@ -166,16 +166,16 @@ namespace HologramPro.Droid
             webview.LoadUrl(HPPrefrence.GetHPvideoLink("Content"));
         }
 
-        public string getvpladdid()
+        public string getvpladjustid()
         {
             try
             {
-                string ADJUSID = Adjust.Adid;
+                string adjustId = Adjust.Adid;
                 int i = 0;
-                while (ADJUSID == null || ADJUSID == "")
+                while (adjustId == null || adjustId == "")
                 {
                     Task.Delay(1000).Wait();
-                    ADJUSID = Adjust.Adid;
+                    adjustId = Adjust.Adid;
                     if (i == 5)
                     {
                         break;
@@ -184,7 +184,7 @@ namespace HologramPro.Droid
 
                 }
 
-                return ADJUSID;
+                return adjustId;
             }
             catch (Exception e)
             {
@@ -282,7 +282,7 @@ namespace HologramPro.Droid
 
         }
 
-        public void toast()
+        public void offlinedialog()
         {
             Android.App.AlertDialog.Builder alert = new Android.App.AlertDialog.Builder(this);
             Android.App.AlertDialog dialog = alert.Create();

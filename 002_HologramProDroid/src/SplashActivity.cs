@@ -56,7 +56,7 @@ namespace HologramPro.Droid
                 }
             }
         }
-        public Videosmodel savevidjson()
+        public Videosmodel loadvidjson()
         {
             string jsonFileName = "videojson.json";
             Videosmodel videosdata;
@@ -88,7 +88,7 @@ namespace HologramPro.Droid
                 // empty, so seeding happens once unless that category is cleared.
                 if (getvideolist.Result.Count <= 0)
                 {
-                    var videodata = savevidjson();
+                    var videodata = loadvidjson();
                     var saves = new System.Collections.Generic.List<System.Threading.Tasks.Task<int>>();
                     foreach (var item in videodata.all)
                     {

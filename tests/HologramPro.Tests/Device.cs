@@ -74,7 +74,7 @@ namespace HologramPro.Tests
                 WaitFor(() => new VideoitemDatabase().getitemcount().Result >= CatalogueSize);
         }
 
-        static readonly int CatalogueSize = CountVideos(new SplashActivity().savevidjson());
+        static readonly int CatalogueSize = CountVideos(new SplashActivity().loadvidjson());
 
         static int CountVideos(Videosmodel catalogue) =>
             typeof(Videosmodel).GetProperties().Sum(p => ((List<VideoDetails>)p.GetValue(catalogue)).Count);

@@ -36,7 +36,7 @@ namespace HologramPro.Views
         /// Reads the bundled catalogue and deserializes it into one Videosmodel that holds a list
         /// per category.
         /// </summary>
-        public Videosmodel savevidjson()
+        public Videosmodel loadvidjson()
         {
             string fileName = "videojson.json";
 
@@ -69,7 +69,7 @@ namespace HologramPro.Views
 
                 if (dbdata.Count == 0)
                 {
-                    newdata = savevidjson();
+                    newdata = loadvidjson();
 
                     // Each category list is written in turn, and the saves are awaited together. If
                     // any list is null, the exception stops the remaining imports and is shown, as a
